@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class GameController : MonoBehaviour {
+	public static bool IsGameOver, IsGamePaused;
+	public event System.Action disableguiEvent;
+
+	void Start () {
+		IsGameOver = IsGamePaused = false;
+	}
+	// 1 is the level completed.
+	public void GameOverMessage(int state)
+	{
+		IsGameOver = true;
+		Debug.Log ("Game over " + state);
+		if (disableguiEvent != null)
+			disableguiEvent ();
+	}
+}
