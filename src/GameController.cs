@@ -7,7 +7,6 @@ public class GameController : MonoBehaviour {
 	void Start () {
 		IsGameOver = IsGamePaused = false;
 	}
-	// 1 is the level completed.
 	public void GameOverMessage(int state)
 	{
 		IsGameOver = true;

@@ -47,7 +47,7 @@ public class parking : MonoBehaviour {
 			for (int i = 0; i < Targets.Length; i++) {
 				// This casts 20 units straight down. A hit only counts when the collider's parent
 				// is this target object.
-				if (Physics.Raycast (transform.position, -Vector3.up, out hit, 20) && hit.collider.transform.parent.gameObject == Targets [i] && !GameController.IsGameOver) {
+				if (Physics.Raycast (transform.position, -Vector3.up, out hit, 20) && hit.collider.transform.parent == Targets [i].transform && !GameController.IsGameOver) {
 					Debug.Log("Stats "+hit.collider.transform.parent.tag+"objective"+objectivecounter);
 					if (Targets [i].tag.Contains (hit.collider.transform.parent.tag)) {
 						StartStop = true;

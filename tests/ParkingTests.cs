@@ -62,6 +62,7 @@ public class ParkingTests {
 	public void NextTarget()
 	{
 		parking car = Arrive(3, "Pick", "Drop");
+		car.Targets[0].transform.GetChild(2).parent = null;
 		Level.Play(car, 150);
 		Assert.Equal(0, GameObject.Find("Pivot").transform.eulerAngles.y);
 		Assert.False(car.rigidbody.isKinematic || car.GetComponent<CarControllerV2>().andHandBrake || car.GetComponent<Rotation>().paused);
