@@ -157,7 +157,7 @@ public class parking : MonoBehaviour {
 	}
 	void ScreenFaderIn()
 	{
-		Repairing.gameObject.SetActive (true);
+		Repairing.SetActive (true);
 		Color c = Repairing.GetComponent<Image> ().color;
 		// Lerp by deltaTime closes a fraction of the remaining gap each frame. At 0.02 s per
 		// frame, alpha goes from 0 to 0.02.

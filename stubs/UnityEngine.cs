@@ -50,7 +50,6 @@ namespace UnityEngine {
 		public string name, tag;
 		public Transform transform;
 		public GameObject(string name) { this.name = name; all.Add(this); transform = AddComponent<Transform>(); }
-		public GameObject gameObject { get { return this; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value)
 		{
