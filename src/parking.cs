@@ -27,7 +27,7 @@ public class parking : MonoBehaviour {
 		objectiveperlevel= new int[]{1,2,3,3,4,3,3,3,4,2};
 		// The scene index minus 2 picks the entry, so scene 2 reads the first value (1) and scene
 		// 11 reads the last (2).
-		objectivecounter = objectiveperlevel[(Application.loadedLevel-2)];
+		objectivecounter = objectiveperlevel[Application.loadedLevel-2];
 		counter = 0;
 		startFading = false;
 		GameObject.Find ("Main Camera").GetComponent<GameController> ().disableguiEvent += DisableRepairing;
@@ -167,7 +167,7 @@ public class parking : MonoBehaviour {
 	void ScreenFaderOut()
 	{
 		Color c = Repairing.GetComponent<Image> ().color;
-		c.a=Mathf.Lerp (c.a, 0, (Time.deltaTime*1));
+		c.a=Mathf.Lerp (c.a, 0, Time.deltaTime);
 		// The fade stops below 0.1 because Lerp never reaches exactly 0.
 		if (c.a < 0.1) {
 		repairingDone = false;
