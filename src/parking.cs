@@ -170,7 +170,7 @@ public class parking : MonoBehaviour {
 		c.a=Mathf.Lerp (c.a, 0, Time.deltaTime);
 		// The fade stops below 0.1 because Lerp never reaches exactly 0.
 		if (c.a < 0.1) {
-		repairingDone = false;
+			repairingDone = false;
 			Repairing.SetActive (false);
 		} 
 		Repairing.GetComponent<Image> ().color = c;
